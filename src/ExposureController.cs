@@ -25,7 +25,7 @@ public class ExposureController : MonoBehaviour
 	// Runs every frame, controls the overall exposure level of the scene and the 'brightness' glow
 	public void Update() {
 		// Acts only while exposureMode is exactly true.
-		if(RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(this.GetComponent("Camera Input"), "exposureMode"), true)){
+		if(RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(this.GetComponent("CameraModeSwitcher"), "exposureMode"), true)){
 			// Input for changing the global light level
 			if(Input.GetAxis("Camera Value") > 0) {
 				UnityRuntimeServices.Invoke(LC_Script, "stopUp", new object[0], typeof(MonoBehaviour));

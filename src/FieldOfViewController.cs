@@ -17,7 +17,7 @@ public class FieldOfViewController : MonoBehaviour
 	// Checks input for every frame, and changes field of view if necessary
 	public void Update() {
 		
-		if(RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(this.GetComponent("Camera Input"), "focalLengthMode"), true)){
+		if(RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(this.GetComponent("CameraModeSwitcher"), "focalLengthMode"), true)){
 			// Negative input widens the view. The limit is checked before the step, so the field
 			// of view can pass it by up to one step: 58 with limit 60 becomes 64.
 			if(Input.GetAxis("Camera Value") < 0 && Lens.camera.fieldOfView < FOVUpperLimit)

@@ -22,7 +22,7 @@ public class FocalDistanceController : MonoBehaviour
 		// Declaration of Script objects
 		DOFScript = Lens.GetComponent(typeof(DepthOfFieldEffect));
 		// Looked up once here by component name, then read each frame.
-		CIScript = transform.GetComponent("Camera Input");
+		CIScript = transform.GetComponent("CameraModeSwitcher");
 	}
 	
 	

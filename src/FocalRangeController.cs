@@ -24,7 +24,7 @@ public class FocalRangeController : MonoBehaviour
 	public void Update(){
 		// Acts only while focalRangeMode is exactly true, so its null start value leaves this
 		// idle.
-		if(RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(this.GetComponent("Camera Input"), "focalRangeMode"), true)){
+		if(RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(this.GetComponent("CameraModeSwitcher"), "focalRangeMode"), true)){
 			if(Input.GetAxis("Camera Value") > 0)
 				RuntimeServices.SetProperty(DOFScript, "focalRange", RuntimeServices.InvokeBinaryOperator("op_Multiply", RuntimeServices.GetProperty(DOFScript, "focalRange"), focalRangeStep));
 			// Shrinks only while above 2, keeping the range above about 1.82.
