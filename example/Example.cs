@@ -74,6 +74,8 @@ public static class Example
 		switcher.MainChar = player;
 		switcher.controlSystem = control;
 		control.AddComponent<Tutorial>();
+		panel.AddComponent<Renderer>();
+		panel.AddComponent<GUI3D>().cam = main;
 		foreach (var hint in hints)
 			new GameObject(hint).AddComponent<GUIText>().enabled = false;
 	}
@@ -118,7 +120,8 @@ public static class Example
 			+ $" | flash {text(Find<Light>("Flash").intensity)} | film {Find<TakePicture>("Main Camera").filmLeft}"
 			+ $" | look {text(look.sensitivityX)} {(look.enabled ? "on" : "off")} | walk {Find<PlatformCharacterController>("Player").defaultIsWalk}"
 			+ $" | turn {text(Find<NormalCharacterMotor>("Player").maxRotationSpeed)} | terrain {Find<Terrain>("TempTerrain").lighting}"
-			+ $" | full screen {Screen.fullScreen} | step {Find<Tutorial>("Control System").step} | hints {string.Join(" ", shown)}";
+			+ $" | full screen {Screen.fullScreen} | step {Find<Tutorial>("Control System").step} | hints {string.Join(" ", shown)}"
+			+ $" | picture {(Find<Renderer>("GUI 3D Panel").material.mainTexture != null ? "yes" : "no")}";
 	}
 
 	static string text(float value) => value.ToString("0.##", CultureInfo.InvariantCulture);

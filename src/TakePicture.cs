@@ -37,7 +37,7 @@ public class TakePicture : UnityEngine.MonoBehaviour
             // Shoots only with at least one film left. With the default 10, the eleventh press
             // does nothing.
             if (!(filmLeft < 1)) {
-                UnityScript.Lang.UnityRuntimeServices.Invoke(Gui3DPanel.GetComponent("GUI 3D"), "renderToGUI3D", new object[0], typeof(UnityEngine.MonoBehaviour));
+                UnityScript.Lang.UnityRuntimeServices.Invoke(Gui3DPanel.GetComponent("GUI3D"), "renderToGUI3D", new object[0], typeof(UnityEngine.MonoBehaviour));
                 filmLeft = filmLeft - 1;
             }
         }

@@ -39,6 +39,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
+		public Renderer renderer => (Renderer)GetComponent(typeof(Renderer));
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public Component GetComponent(string type) => gameObject.GetComponent(type);
 	}
@@ -104,6 +105,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60;
+		public RenderTexture targetTexture;
 
 		// A ray from the camera through that point of the screen, fieldOfView being the vertical angle.
 		public Ray ScreenPointToRay(Vector3 position)
@@ -113,11 +115,37 @@ namespace UnityEngine
 			var scale = (float)Math.Tan(fieldOfView * Math.PI / 360) / (Screen.height / 2f);
 			return new Ray(transform.position, transform.forward + right * ((position.x - Screen.width / 2f) * scale) + up * ((position.y - Screen.height / 2f) * scale));
 		}
+
+		// The renderer is not rebuilt: the target texture stays blank.
+		public void Render()
+		{
+		}
 	}
 
 	public class Light : Behaviour
 	{
 		public float intensity = 1;
+	}
+
+	public class Texture
+	{
+	}
+
+	public class RenderTexture : Texture
+	{
+		public RenderTexture(int width, int height, int depth)
+		{
+		}
+	}
+
+	public class Material
+	{
+		public Texture mainTexture;
+	}
+
+	public class Renderer : Component
+	{
+		public Material material = new Material();
 	}
 
 	public class GUIText : Behaviour

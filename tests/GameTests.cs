@@ -1,6 +1,7 @@
 // One test a job, through the example's scene and input lines, then the rules those jobs rest on.
 // The engine stand-in is one static scene, so these run one after another in this one class.
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class GameTests
@@ -135,5 +136,45 @@ public class GameTests
 		Assert.Contains("light 0 sun 1", shown[2]);
 		Assert.Contains("view first-person", shown[4]);
 		Assert.Contains("look 15 on | walk True | turn 13 | terrain Lightmap", shown[4]);
+	}
+
+	static Texture picture() => Example.Find<Renderer>("GUI 3D Panel").material.mainTexture;
+
+	[Fact]
+	public void ShutterPutsAPictureOnThePanel()
+	{
+		Assert.Contains("film 9 |", play("Shutter")[0]);
+		var first = picture();
+		Assert.NotNull(first);
+		Example.Play("");
+		Assert.Contains("film 8 |", Example.Play("Shutter"));
+		Assert.NotSame(first, picture());
+	}
+
+	[Fact]
+	public void ShutterTakesNothingWithNoFilmLeft()
+	{
+		var shots = Enumerable.Range(0, 10).SelectMany(i => new[] { "Shutter", "" }).ToArray();
+		Assert.Contains("film 0 |", play(shots).Last());
+		var last = picture();
+		Assert.Contains("film 0 |", Example.Play("Shutter"));
+		Assert.Same(last, picture());
+	}
+
+	[Fact]
+	public void TutorialLeadsThroughItsStagesToTheClosingNotice()
+	{
+		var shown = play("1,Camera Value=1", "2,Camera Value=1", "3,Camera Value=-1", "4,Camera Value=1", "Shutter",
+			"Pictures", "", "Pictures", "wait=2", "Switch Camera", "Camera Orbit", "Camera Orbit,Horizontal", "Vertical", "wait=9.9", "wait=0.1");
+		Assert.EndsWith("step 2 | hints step2-1 step2-2 | picture no", shown[0]);
+		Assert.Contains("step 6 | hints step6-1 step6-2 step6-3 |", shown[4]);
+		Assert.Contains("step 6 |", shown[6]);
+		// The web-player hints of stage seven come two seconds after full screen.
+		Assert.Contains("full screen True | step 7 | hints  |", shown[7]);
+		Assert.Contains("step 7 | hints step7-1 step7-2 step7-3 step7-4 step7-5 |", shown[8]);
+		Assert.Contains("step 8 | hints step8-1 step8-2 step8-3 |", shown[9]);
+		Assert.Contains("step 9 | hints step9-1 step9-2 step9-3 |", shown[11]);
+		Assert.Contains("hints step10 |", shown[13]);
+		Assert.Contains("hints  |", shown[14]);
 	}
 }
