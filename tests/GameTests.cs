@@ -168,7 +168,8 @@ public class GameTests
 			"Pictures", "", "Pictures", "wait=2", "Switch Camera", "Camera Orbit", "Camera Orbit,Horizontal", "Vertical", "wait=9.9", "wait=0.1");
 		Assert.EndsWith("step 2 | hints step2-1 step2-2 | picture no", shown[0]);
 		Assert.Contains("step 6 | hints step6-1 step6-2 step6-3 |", shown[4]);
-		Assert.Contains("step 6 |", shown[6]);
+		// The first "Pictures" press only arms stage six.
+		Assert.Contains("step 6 |", shown[5]);
 		// The web-player hints of stage seven come two seconds after full screen.
 		Assert.Contains("full screen True | step 7 | hints  |", shown[7]);
 		Assert.Contains("step 7 | hints step7-1 step7-2 step7-3 step7-4 step7-5 |", shown[8]);
