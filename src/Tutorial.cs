@@ -276,6 +276,7 @@ public class Tutorial : MonoBehaviour
             // then.
             Screen.fullScreen = true;
             yield return new WaitForSeconds(2f);
+            if (step != 7) yield break;
             RuntimeServices.SetProperty(GameObject.Find("step7-1").GetComponent(typeof(GUIText)), "enabled", true);
             RuntimeServices.SetProperty(GameObject.Find("step7-2").GetComponent(typeof(GUIText)), "enabled", true);
             RuntimeServices.SetProperty(GameObject.Find("step7-3").GetComponent(typeof(GUIText)), "enabled", true);

@@ -121,6 +121,9 @@ public class GameTests
 	public void AutofocusOnNothingUsesFixedValues()
 	{
 		Assert.Contains("autofocus 650 range 2500", play("pointer=0 0")[0]);
+		// A stone at the world's origin does not count when the pointer is over the sky
+		new GameObject("Stone").AddComponent<SphereCollider>().radius = 0.5f;
+		Assert.Contains("autofocus 650 range 2500", Example.Play("pointer=600 470"));
 	}
 
 	[Fact]
