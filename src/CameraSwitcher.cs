@@ -43,12 +43,11 @@ public class CameraSwitcher : UnityEngine.MonoBehaviour
     
     public void Update()
     {
-        bool z = true;
         // GetButtonDown is true for one frame per press, so holding the button does not flip views
         // every frame.
-        if ((UnityEngine.Input.GetButtonDown("Switch Camera") ? z : false)) {
+        if (UnityEngine.Input.GetButtonDown("Switch Camera")) {
             // Switch Camera If "Switch Camera" is Pressed
-            if (camera1.camera.enabled == z) {
+            if (camera1.camera.enabled) {
                 // This is Camera 1.
                 // Set up script and objects
                 camera1.camera.enabled = false;

@@ -18,22 +18,19 @@ public class TakePicture : UnityEngine.MonoBehaviour
     
     public void Update()
     {
-        bool z2 = true;
         // This runs before the held check. On the release frame GetMouseButton is false, so 15
         // stays.
-        if ((UnityEngine.Input.GetMouseButtonUp(1) ? z2 : false)) {
+        if (UnityEngine.Input.GetMouseButtonUp(1)) {
             Boo.Lang.Runtime.RuntimeServices.SetProperty(script, "sensitivityX", 15);
             Boo.Lang.Runtime.RuntimeServices.SetProperty(script, "sensitivityY", 15);
         }
         // If pressing the second mouse button
-        bool z3 = true;
-        if ((UnityEngine.Input.GetMouseButton(1) ? z3 : false)) {
+        if (UnityEngine.Input.GetMouseButton(1)) {
             Boo.Lang.Runtime.RuntimeServices.SetProperty(script, "sensitivityX", 0.8F);
             Boo.Lang.Runtime.RuntimeServices.SetProperty(script, "sensitivityY", 0.8F);
         }
         // If pressing one of the shutter buttons
-        bool z4 = true;
-        if ((UnityEngine.Input.GetButtonDown("Shutter") ? z4 : false)) {
+        if (UnityEngine.Input.GetButtonDown("Shutter")) {
             // Shoots only with at least one film left. With the default 10, the eleventh press
             // does nothing.
             if (!(filmLeft < 1)) {
