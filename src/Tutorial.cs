@@ -46,7 +46,6 @@ public class Tutorial : MonoBehaviour
 
     public void Start()
     {
-        Tutorial tutorial = this;
         // Resetting all flags here lets a re-enabled or reloaded component start the tutorial from
         // its first stage.
         step = 0;
@@ -58,12 +57,11 @@ public class Tutorial : MonoBehaviour
         movement = false;
         strafe = false;
         this.tutorial = true;
-        tutorial.stepOne();
+        stepOne();
     }
 
     public void Update()
     {
-        Tutorial tutorial = this;
         if (RuntimeServices.ToBool(this.tutorial))
         {
             switch (step)
@@ -79,7 +77,7 @@ public class Tutorial : MonoBehaviour
                     // before or after the key, but only counts once the flag is set.
                     if (RuntimeServices.ToBool(onekey) && !(Input.GetAxis("Camera Value") == 0f))
                     {
-                        tutorial.stepTwo();
+                        stepTwo();
                     }
 
                     break;
@@ -91,7 +89,7 @@ public class Tutorial : MonoBehaviour
 
                     if (RuntimeServices.ToBool(twokey) && !(Input.GetAxis("Camera Value") == 0f))
                     {
-                        tutorial.stepThree();
+                        stepThree();
                     }
 
                     break;
@@ -103,7 +101,7 @@ public class Tutorial : MonoBehaviour
 
                     if (RuntimeServices.ToBool(threekey) && !(Input.GetAxis("Camera Value") == 0f))
                     {
-                        tutorial.stepFour();
+                        stepFour();
                     }
 
                     break;
@@ -115,7 +113,7 @@ public class Tutorial : MonoBehaviour
 
                     if (RuntimeServices.ToBool(fourkey) && !(Input.GetAxis("Camera Value") == 0f))
                     {
-                        tutorial.stepFive();
+                        stepFive();
                     }
 
                     break;
@@ -124,7 +122,7 @@ public class Tutorial : MonoBehaviour
                     // one stage.
                     if (Input.GetButtonDown("Shutter"))
                     {
-                        tutorial.stepSix();
+                        stepSix();
                     }
 
                     break;
@@ -137,7 +135,7 @@ public class Tutorial : MonoBehaviour
                         // stepSeven is a coroutine, so it does nothing unless started; step is
                         // raised at its first line before any wait, so later frames in stage six
                         // cannot start it again.
-                        StartCoroutine_Auto(tutorial.stepSeven());
+                        StartCoroutine_Auto(stepSeven());
                     }
 
                     if (Input.GetButtonDown("Pictures"))
@@ -149,7 +147,7 @@ public class Tutorial : MonoBehaviour
                 case 7:
                     if (Input.GetButtonDown("Switch Camera"))
                     {
-                        tutorial.stepEight();
+                        stepEight();
                     }
 
                     break;
@@ -158,7 +156,7 @@ public class Tutorial : MonoBehaviour
                     // to 9 at once, so it runs only one time.
                     if (Input.GetButton("Camera Orbit"))
                     {
-                        tutorial.stepNine();
+                        stepNine();
                     }
 
                     break;
@@ -179,8 +177,8 @@ public class Tutorial : MonoBehaviour
                     {
                         // Clearing the flag first stops every later Update from entering the
                         // switch, so done and its ten-second notice run only once.
-                        tutorial.tutorial = false;
-                        tutorial.done();
+                        this.tutorial = false;
+                        done();
                     }
 
                     break;
@@ -322,12 +320,11 @@ public class Tutorial : MonoBehaviour
     /// </summary>
     public void done()
     {
-        Tutorial tutorial = this;
         RuntimeServices.SetProperty(GameObject.Find("step9-1").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step9-2").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step9-3").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step10").GetComponent(typeof(GUIText)), "enabled", true);
-        StartCoroutine_Auto(tutorial.tempNotice());
+        StartCoroutine_Auto(tempNotice());
     }
 
     public void Main()
