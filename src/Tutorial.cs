@@ -201,9 +201,8 @@ public class Tutorial : MonoBehaviour
     public void stepOne()
     {
         // Every stepX method raises step by exactly one, so the methods must run in order for the
-        // hints and the switch cases to stay matched; checked makes an overflow throw instead of
-        // wrapping.
-        step = checked(step + 1);
+        // hints and the switch cases to stay matched.
+        step = step + 1;
         // Every hint is looked up by name each time; a missing object named "stepN-M" makes
         // GetComponent fail and stops that step partway.
         RuntimeServices.SetProperty(GameObject.Find("step1-1").GetComponent(typeof(GUIText)), "enabled", true);
@@ -213,7 +212,7 @@ public class Tutorial : MonoBehaviour
 
     public void stepTwo()
     {
-        step = checked(step + 1);
+        step = step + 1;
         RuntimeServices.SetProperty(GameObject.Find("step1-1").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step1-2").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step1-3").GetComponent(typeof(GUIText)), "enabled", false);
@@ -223,7 +222,7 @@ public class Tutorial : MonoBehaviour
 
     public void stepThree()
     {
-        step = checked(step + 1);
+        step = step + 1;
         RuntimeServices.SetProperty(GameObject.Find("step2-1").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step2-2").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step3-1").GetComponent(typeof(GUIText)), "enabled", true);
@@ -232,7 +231,7 @@ public class Tutorial : MonoBehaviour
 
     public void stepFour()
     {
-        step = checked(step + 1);
+        step = step + 1;
         RuntimeServices.SetProperty(GameObject.Find("step3-1").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step3-2").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step4-1").GetComponent(typeof(GUIText)), "enabled", true);
@@ -241,7 +240,7 @@ public class Tutorial : MonoBehaviour
 
     public void stepFive()
     {
-        step = checked(step + 1);
+        step = step + 1;
         RuntimeServices.SetProperty(GameObject.Find("step4-1").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step4-2").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step5-1").GetComponent(typeof(GUIText)), "enabled", true);
@@ -250,7 +249,7 @@ public class Tutorial : MonoBehaviour
 
     public void stepSix()
     {
-        step = checked(step + 1);
+        step = step + 1;
         RuntimeServices.SetProperty(GameObject.Find("step5-1").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step5-2").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step6-1").GetComponent(typeof(GUIText)), "enabled", true);
@@ -263,7 +262,7 @@ public class Tutorial : MonoBehaviour
 
     public IEnumerator stepSeven()
     {
-        step = checked(step + 1);
+        step = step + 1;
         RuntimeServices.SetProperty(GameObject.Find("step6-1").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step6-2").GetComponent(typeof(GUIText)), "enabled", false);
         if (usingWebPlayer)
@@ -288,7 +287,7 @@ public class Tutorial : MonoBehaviour
 
     public void stepEight()
     {
-        step = checked(step + 1);
+        step = step + 1;
         if (usingWebPlayer)
         {
             RuntimeServices.SetProperty(GameObject.Find("step7-1").GetComponent(typeof(GUIText)), "enabled", false);
@@ -305,7 +304,7 @@ public class Tutorial : MonoBehaviour
 
     public void stepNine()
     {
-        step = checked(step + 1);
+        step = step + 1;
         RuntimeServices.SetProperty(GameObject.Find("step8-1").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step8-2").GetComponent(typeof(GUIText)), "enabled", false);
         RuntimeServices.SetProperty(GameObject.Find("step8-3").GetComponent(typeof(GUIText)), "enabled", false);
