@@ -77,8 +77,4 @@ public class CameraSwitcher : UnityEngine.MonoBehaviour
             }
         }
     }
-    
-    public void Main()
-    {
     }
-}

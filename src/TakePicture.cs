@@ -39,8 +39,4 @@ public class TakePicture : UnityEngine.MonoBehaviour
             }
         }
     }
-    
-    public void Main()
-    {
     }
-}

@@ -325,8 +325,4 @@ public class Tutorial : MonoBehaviour
         RuntimeServices.SetProperty(GameObject.Find("step10").GetComponent(typeof(GUIText)), "enabled", true);
         StartCoroutine_Auto(tempNotice());
     }
-
-    public void Main()
-    {
-    }
 }
